@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Scene buttons for the opening screen; callMenu here loads build index 0, while Menu.callMenu
-/// loads index 1.
+/// Scene buttons for the opening screen; callMenu loads the menu at build index 1, as Menu.callMenu does.
 /// </summary>
 public class Abertura : MonoBehaviour
 {
@@ -21,7 +20,7 @@ public class Abertura : MonoBehaviour
 
 	 public void callMenu()
     {
-        SceneManager.LoadScene(0);
+        SceneManager.LoadScene(1);
     }
     
     public void callAbertura()

@@ -14,7 +14,7 @@ public class ContainerController : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-		
+		StartCoroutine("ajusteVelocidade");
     }
 
     // Update is called once per frame

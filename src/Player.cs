@@ -121,8 +121,8 @@ public class Player : MonoBehaviour
              
 		}
 
-        // Game over only below zero; reaching exactly 0 continues.
-        if(vida < 0)
+        // Game over once health is used up: at 0 or below.
+        if(vida <= 0)
         {
             Debug.Log("GameOver");
             SceneManager.LoadScene(4);

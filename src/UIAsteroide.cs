@@ -32,8 +32,7 @@ public class UIAsteroide : MonoBehaviour
 
 	IEnumerator tempoDeJogo()
 	{
-		// Uses a fixed 60 seconds; tempo_de_GameEnd is not read here.
-		yield return new WaitForSeconds(60f);
+		yield return new WaitForSeconds(tempo_de_GameEnd);
 		_terra.SetActive(true);
 		// Disabling the spawner parent halts their coroutines, so no new enemies appear.
 		spawners.SetActive(false);
