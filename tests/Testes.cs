@@ -74,6 +74,7 @@ public class JogoTestes
     public void OCometaSeMoveNaVelocidadeEDentroDosLimites()
     {
         Jogo();
+        Cenas.spawners.SetActive(false);
         Cenas.Linha("1 1 0.1");
         Assert.Equal(1, cometa.transform.position.x, 3);
         Assert.Equal(-3, cometa.transform.position.y, 3);
