@@ -52,8 +52,9 @@ public static class Cenas
         }
         // The explosions' clips are over: their animation event calls morrer.
         foreach (var explosao in Object.FindObjectsOfType<Explosao>()) explosao.morrer();
-        var estado = FormattableString.Invariant($"t={Time.time:0.00} cena={SceneManager.GetActiveScene().buildIndex}");
-        if (SceneManager.GetActiveScene().buildIndex != 3) return estado;
+        int cena = SceneManager.GetActiveScene().buildIndex;
+        var estado = FormattableString.Invariant($"t={Time.time:0.00} cena={cena}");
+        if (cena != 3) return estado;
         var posicao = cometa.transform.position;
         return estado + FormattableString.Invariant($" cometa=({posicao.x:0.00}, {posicao.y:0.00}) stage={cometa.stage} vida={vida} velocidade={cometa.velocidade} inimigos={container.transform.childCount} terra={terra.activeSelf}");
     }

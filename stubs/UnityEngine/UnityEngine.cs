@@ -264,8 +264,7 @@ namespace UnityEngine
             SceneManager.EndOfFrame();
         }
 
-        static List<MonoBehaviour> Behaviours() =>
-            GameObject.all.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+        static MonoBehaviour[] Behaviours() => Object.FindObjectsOfType<MonoBehaviour>();
 
         // Trigger contacts: circles that start to overlap, one side at least with a Rigidbody2D.
         static void Contacts()
@@ -281,10 +280,15 @@ namespace UnityEngine
                     if (dx * dx + dy * dy >= (a.radius + b.radius) * (a.radius + b.radius)) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
-                    foreach (var behaviour in a.gameObject.components.OfType<MonoBehaviour>()) behaviour.Send("OnTriggerEnter2D", b);
-                    foreach (var behaviour in b.gameObject.components.OfType<MonoBehaviour>()) behaviour.Send("OnTriggerEnter2D", a);
+                    Touch(a, b);
+                    Touch(b, a);
                 }
             touching = now;
+        }
+
+        static void Touch(Collider2D collider, Collider2D other)
+        {
+            foreach (var behaviour in collider.gameObject.components.OfType<MonoBehaviour>()) behaviour.Send("OnTriggerEnter2D", other);
         }
     }
 }
