@@ -36,7 +36,7 @@ public class InstanciadorDeLua : MonoBehaviour
             
             
             // Not parented to the enemy container, so difficulty speed-ups do not affect it.
-            GameObject meuNovoInimigo = Instantiate(inimigo, new Vector3(Random.Range(-2f, 2f), 
+            Instantiate(inimigo, new Vector3(Random.Range(-2f, 2f), 
                 transform.position.y, 0), transform.rotation);//cria um inimigo na posição atual
             
             
